@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Model.Entities;
+
+namespace Model.Abstract
+{
+    public interface IPeriodoMonthRepository
+    {
+        IEnumerable<PeriodoMonth> getAll();
+    }
+}

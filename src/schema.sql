@@ -41,3 +41,12 @@ CREATE TABLE cuentasAgrupadas (
     accountSat text,
     PRIMARY KEY (rfc, listid)
 );
+
+CREATE TABLE periodoMonth (
+    numero int PRIMARY KEY,
+    nombre text
+);
+
+CREATE TABLE periodoYear (
+    year int PRIMARY KEY
+);

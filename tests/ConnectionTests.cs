@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
 using Model.Abstract;
 using Model.Concrete;
 using Model.Entities;
@@ -24,18 +23,20 @@ namespace Model.Tests
                 new List<IDataParameter> { factory.getParameter("@rfc", RfcA) }));
             Assert.True(connection.rollback());
             Assert.Empty(new SqlEmpresaRepository().getEmpresas());
+            Assert.Empty(new SqlCuentaAgrupadaRepository().getCuentas(RfcA));
 
             connection.open();
             save(connection);
             Assert.True(connection.commit());
             connection.close();
-            Assert.Equal(2, new SqlEmpresaRepository().getEmpresas().Count());
+            Assert.Single(new SqlEmpresaRepository().getEmpresas());
+            Assert.Single(new SqlCuentaAgrupadaRepository().getCuentas(RfcA));
         }
 
         private static void save(ISqlConnectionDB connection)
         {
             Assert.True(new SqlEmpresaRepository(connection).save(new Empresa { Rfc = RfcA }));
-            Assert.True(new SqlEmpresaRepository(connection).save(new Empresa { Rfc = RfcB }));
+            Assert.True(new SqlCuentaAgrupadaRepository(connection).save(new CuentaAgrupada { Rfc = RfcA, ListId = "1" }));
         }
     }
 }

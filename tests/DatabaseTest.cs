@@ -17,7 +17,7 @@ namespace Model.Tests
 
         protected DatabaseTest()
         {
-            run("TRUNCATE Compania, cuentas, listaSat, usuarios, cuentasAgrupadas");
+            run("TRUNCATE Compania, cuentas, listaSat, usuarios, cuentasAgrupadas, periodoMonth, periodoYear");
         }
 
         protected static void run(string sql, params object[] values)

@@ -1,0 +1,7 @@
+namespace Model.Entities
+{
+    public class PeriodoYear
+    {
+        public int Year { get; set; }
+    }
+}

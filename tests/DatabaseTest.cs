@@ -33,9 +33,9 @@ namespace Model.Tests
 
         protected static QBAccount account(string rfc, string listId, string nombre, string padre = null)
         {
-            QBAccount cuenta = new QBAccount { Rfc = rfc, ListId = listId, Nombre = nombre, Padre = padre,
-                AccountQB = "10" + listId, Descripcion = "de " + nombre, Nivel = "2", Fecha = new DateTime(2026, 1, 31),
-                Naturaleza = "D", CtaBanco = "0123", Banco = "Banco", Tipo = "Bank", SpecialAccount = "No" };
+            QBAccount cuenta = new QBAccount { Rfc = rfc, ListId = listId, Nombre = nombre, Padre = padre, AccountQB = "1" + listId,
+                Descripcion = "d", Nivel = "2", Fecha = new DateTime(2026, 1, 31), Naturaleza = "D", CtaBanco = "01",
+                Banco = "B", Tipo = "Bank", SpecialAccount = "No" };
             run("INSERT INTO cuentas(rfc, listid, nombre, padre, account, descripcion, nivel, fecha, naturaleza, ctaBanco, banco, tipo, specialAccount) " +
                 "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12)",
                 cuenta.Rfc, cuenta.ListId, cuenta.Nombre, cuenta.Padre, cuenta.AccountQB, cuenta.Descripcion, cuenta.Nivel,

@@ -16,4 +16,5 @@ trap 'as_postgres "$bin/pg_ctl" -D "$data/db" -m fast stop; rm -rf "$data"' EXIT
 psql -h localhost -p $port -U postgres -q -c 'CREATE DATABASE contabilidad'
 psql -h localhost -p $port -U postgres -d contabilidad -q -v ON_ERROR_STOP=1 -f src/schema.sql
 export MODEL_CONNECTION="Host=localhost;Port=$port;Username=postgres;Database=contabilidad"
+dotnet build example
 dotnet test tests
